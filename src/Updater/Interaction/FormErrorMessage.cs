@@ -128,7 +128,10 @@ namespace LorleTec.Updater.Interaction
             {
                 // Selects the last frame listed and scrolls it into view.
                 this.listViewStackTrace.Items[this.listViewStackTrace.Items.Count - 1].Selected = true;
-                this.listViewStackTrace.SelectedItems[0].EnsureVisible();
+                // Before the handle exists Windows does not scroll, while Mono throws on the
+                // collapsed list: scroll only once the list is on screen.
+                if (this.listViewStackTrace.IsHandleCreated)
+                    this.listViewStackTrace.Items[this.listViewStackTrace.Items.Count - 1].EnsureVisible();
             }
 
 
@@ -242,7 +245,9 @@ namespace LorleTec.Updater.Interaction
                 screenSize = Rectangle.Union(screenSize, screen.Bounds);
 
 
-            using (Bitmap bitmap = new Bitmap(screenSize.Width, screenSize.Height, PixelFormat.Format32bppArgb))
+            // Mono's clipboard keeps the bitmap itself and reads it when it is pasted, so it is
+            // not disposed here.
+            Bitmap bitmap = new Bitmap(screenSize.Width, screenSize.Height, PixelFormat.Format32bppArgb);
             {
                 using (Graphics gc = Graphics.FromImage(bitmap))
                 {
