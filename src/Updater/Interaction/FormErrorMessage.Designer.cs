@@ -143,10 +143,10 @@ namespace LorleTec.Updater.Interaction
             this.labelErrorTime.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom)
                         | AnchorStyles.Right)));
             this.labelErrorTime.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.labelErrorTime.Location = new System.Drawing.Point(180, 4);
+            this.labelErrorTime.Location = new System.Drawing.Point(180, 1);
             this.labelErrorTime.Margin = new System.Windows.Forms.Padding(3);
             this.labelErrorTime.Name = "labelErrorTime";
-            this.labelErrorTime.Size = new System.Drawing.Size(185, 13);
+            this.labelErrorTime.Size = new System.Drawing.Size(185, 16);
             this.labelErrorTime.TabIndex = 3;
             this.labelErrorTime.Text = "labelErrorTime";
             this.labelErrorTime.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
