@@ -4,7 +4,6 @@ using System.IO;
 using System.IO.Compression;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 
 namespace LorleTec.Updater.Tests
 {
@@ -21,12 +20,12 @@ namespace LorleTec.Updater.Tests
             string repo = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(repo, "stubs", "update-server.py")))
                 repo = Path.GetDirectoryName(repo.TrimEnd(Path.DirectorySeparatorChar));
-            this.RepoFolder = repo;
+            string sample = Path.Combine(repo, "stubs", "updates");
 
             this.Folder = NewTempFolder();
-            foreach (string file in Directory.GetFiles(Path.Combine(repo, "stubs", "updates"), "*", SearchOption.AllDirectories))
+            foreach (string file in Directory.GetFiles(sample, "*", SearchOption.AllDirectories))
             {
-                string copy = this.Folder + file.Substring(Path.Combine(repo, "stubs", "updates").Length);
+                string copy = this.Folder + file.Substring(sample.Length);
                 Directory.CreateDirectory(Path.GetDirectoryName(copy));
                 File.Copy(file, copy);
             }
@@ -53,7 +52,6 @@ namespace LorleTec.Updater.Tests
             this.process.BeginErrorReadLine();
         }
 
-        public string RepoFolder { get; private set; }
         public string Folder { get; private set; }
         public string Root { get; private set; }
 
