@@ -9,7 +9,8 @@ namespace LorleTec.Updater.Tests
 {
     /// <summary>
     /// Runs stubs/update-server.py on a free loopback port over a copy of stubs/updates, with a
-    /// folder "bad/" beside the sample channels holding an unsafe and a missing package.
+    /// folder "bad/" beside the sample channels holding an unsafe and a missing package
+    /// listed before a folder.
     /// </summary>
     public class UpdateServer : IDisposable
     {
@@ -30,7 +31,7 @@ namespace LorleTec.Updater.Tests
                 File.Copy(file, copy);
             }
             Directory.CreateDirectory(Path.Combine(this.Folder, "bad"));
-            File.WriteAllText(Path.Combine(this.Folder, "bad", "simpup.index"), "missing.zip\nevil.zip\n");
+            File.WriteAllText(Path.Combine(this.Folder, "bad", "simpup.index"), "missing.zip\nevil.zip\nsub\n");
             using (ZipArchive zip = new ZipArchive(File.Create(Path.Combine(this.Folder, "bad", "evil.zip")), ZipArchiveMode.Create))
             {
                 using (StreamWriter writer = new StreamWriter(zip.CreateEntry("../x").Open()))

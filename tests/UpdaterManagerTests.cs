@@ -79,6 +79,11 @@ namespace LorleTec.Updater.Tests
             Assert.Equal(new[] { "Canali" }, manager.BreadCrumb.Select(crumb => crumb.Key.Name).ToArray());
 
             Assert.Throws<WebException>(() => new UpdaterManager(this.server.Root + "stable/nothing/").Initialize(null, null));
+
+            manager = new UpdaterManager(this.server.Root + "bad/");
+            manager.Initialize(null, "evil.zip");
+            Assert.Equal(new[] { "sub", "evil.zip", "missing.zip" }, Names(manager));
+            Assert.True(((Package)manager.CurrentContentByPrivileges.ElementAt(1)).IsUpdateVersion);
         }
 
         [Fact]
@@ -120,12 +125,12 @@ namespace LorleTec.Updater.Tests
         public void InstallReportsAnUnsafeEntryAndAMissingPackage()
         {
             UpdaterManager manager = new UpdaterManager(this.server.Root + "bad/");
-            manager.Initialize(null, null);
+            manager.Initialize(null, "evil.zip");
+            manager.SelectedItem = manager.CurrentContentByPrivileges.Single(item => item.Name == "evil.zip");
             string parent = UpdateServer.NewTempFolder();
             string dest = Path.Combine(parent, "dest");
             int progressEvents;
 
-            Assert.Equal("evil.zip", manager.SelectedItem.Name);
             AsyncCompletedEventArgs completed = Install(manager, dest, out progressEvents);
             Assert.IsType<InvalidDataException>(completed.Error.InnerException);
             Assert.False(File.Exists(Path.Combine(parent, "x")));

@@ -52,7 +52,7 @@ namespace LorleTec.Updater
                     if (item.GetType() == typeof(Folder))
                         navContFolder = item.ChildContent;
                     else
-                        navContFolder = item.ParentItem.ChildContent;
+                        navContFolder = this;
                     break;
                 }
                 else if (relativeUri.StartsWith(item.RelativeUri))
@@ -107,7 +107,7 @@ namespace LorleTec.Updater
                 if (doReverse && this.Count > 0)
                 {
                     this.Reverse();
-                    ((Package)this[0]).MarkAsUpdateVersion();
+                    this.OfType<Package>().First().MarkAsUpdateVersion();
                 }
             }
             catch { throw; }
