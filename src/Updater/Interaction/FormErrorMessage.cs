@@ -48,7 +48,7 @@ namespace LorleTec.Updater.Interaction
         {
             this.labelErrorMessage.Text = ex.Message;
             // The time shown is when the form was filled, not when the exception was thrown.
-            this.labelErrorTime.Text = String.Format("Ore: {0}", DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss"));
+            this.labelErrorTime.Text = String.Format("Ore: {0}", DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss"));
 
             String tvDetails = "";
 
@@ -147,7 +147,7 @@ namespace LorleTec.Updater.Interaction
         {
             String tvClipboard = ex.Message + Environment.NewLine + Environment.NewLine;
             // The time is taken again at copy time, so it can differ from the one on the form.
-            tvClipboard = tvClipboard + String.Format("Ore: {0}", DateTime.Now.ToString("dd/MM/yyyy hh:mm:ss")) + Environment.NewLine + Environment.NewLine;
+            tvClipboard = tvClipboard + String.Format("Ore: {0}", DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss")) + Environment.NewLine + Environment.NewLine;
 
             String tvDetails = "";
 
