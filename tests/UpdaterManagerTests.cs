@@ -125,7 +125,7 @@ namespace LorleTec.Updater.Tests
         public void InstallReportsAnUnsafeEntryAndAMissingPackage()
         {
             UpdaterManager manager = new UpdaterManager(this.server.Root + "bad/");
-            manager.Initialize(null, "evil.zip");
+            manager.Initialize(null, null);
             manager.SelectedItem = manager.CurrentContentByPrivileges.Single(item => item.Name == "evil.zip");
             string parent = UpdateServer.NewTempFolder();
             string dest = Path.Combine(parent, "dest");
