@@ -248,17 +248,15 @@ namespace LorleTec.Updater.Interaction
             // Mono's clipboard keeps the bitmap itself and reads it when it is pasted, so it is
             // not disposed here.
             Bitmap bitmap = new Bitmap(screenSize.Width, screenSize.Height, PixelFormat.Format32bppArgb);
+            using (Graphics gc = Graphics.FromImage(bitmap))
             {
-                using (Graphics gc = Graphics.FromImage(bitmap))
-                {
 
-                    // The virtual desktop's origin is copied to pixel 0,0 of the bitmap, so
-                    // negative coordinates still map inside the image.
-                    gc.CopyFromScreen(screenSize.X, screenSize.Y, 0, 0, screenSize.Size, CopyPixelOperation.SourceCopy);
+                // The virtual desktop's origin is copied to pixel 0,0 of the bitmap, so
+                // negative coordinates still map inside the image.
+                gc.CopyFromScreen(screenSize.X, screenSize.Y, 0, 0, screenSize.Size, CopyPixelOperation.SourceCopy);
 
-                    Clipboard.SetImage(bitmap);
+                Clipboard.SetImage(bitmap);
 
-                }
             }
 
         }
