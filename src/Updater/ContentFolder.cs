@@ -135,11 +135,8 @@ namespace LorleTec.Updater
                         XmlNodeList folderNodes = doc.SelectNodes("privileges/privilege");
                         foreach (XmlNode node in folderNodes)
                         {
-                            var folder = node.Attributes["folder"];
-                            var defPolicy = node.Attributes["default-policy"];
-
-                            string name = folder.Value;
-                            string defPolicyValue = defPolicy.Value;
+                            string name = node.Attributes["folder"].Value;
+                            string defPolicyValue = node.Attributes["default-policy"].Value;
 
                             ContentItem item = this.Find(child => string.Compare(name, child.Name, true) == 0);
                             if (item != null)
@@ -149,11 +146,8 @@ namespace LorleTec.Updater
                                 XmlNodeList users = node.SelectNodes("user");
                                 foreach (XmlNode userNode in users)
                                 {
-                                    var userId = userNode.Attributes["id"];
-                                    var access = userNode.Attributes["access"];
-
-                                    string userIdValue = userId.Value;
-                                    string accessValue = access.Value;
+                                    string userIdValue = userNode.Attributes["id"].Value;
+                                    string accessValue = userNode.Attributes["access"].Value;
                                     item.Privileges.Add(new ContentPrivilege((accessValue.ToLower() == "deny") ? (ContentAccess.Deny) : (ContentAccess.Allow), userIdValue));
                                 }
                             }
